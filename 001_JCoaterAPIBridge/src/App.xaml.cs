@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace JCoaterAPIBridge
+{
+    public partial class App : Application
+    {
+    }
+}

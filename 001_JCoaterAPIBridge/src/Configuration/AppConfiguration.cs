@@ -1,0 +1,47 @@
+using JCoaterAPIBridge.PLC;
+using ZallaLor.PLC.Configuration;
+using ZallaLor.Common.Configuration;
+using System.Xml.Serialization;
+
+namespace JCoaterAPIBridge.Configuration
+{
+    [Serializable()]
+    public class AppConfigFile
+    {
+        [XmlElement("PLC")]
+        public PlcConfig PLC { get; set; }
+
+        public AppConfigFile()
+        {
+            PLC = new PlcConfig();
+        }
+    }
+
+    /// <summary>
+    /// These defaults apply whenever the configuration file does not supply a value.
+    /// </summary>
+    public class PlcConfig
+    {
+        public string IP { get; set; } = "192.168.1.31";
+        public short Rack { get; set; } = 0;
+        public short Slot { get; set; } = 1;
+    }
+
+    public class ConfigurationService : ConfigurationServiceBase<AppConfigFile>, IPlcConfiguration
+    {
+        private const string ConfigFilePath = "AppConfig.xml";
+
+        public ConfigurationService() : base(ConfigFilePath)
+        {
+
+        }
+
+        /// <summary>
+        /// Explicit implementations expose the nested XML settings to the PLC service, which reads
+        /// them once in its constructor.
+        /// </summary>
+        string IPlcConfiguration.IP => this.ConfigurationFile.PLC.IP;
+        short IPlcConfiguration.Rack => this.ConfigurationFile.PLC.Rack;
+        short IPlcConfiguration.Slot => this.ConfigurationFile.PLC.Slot;
+    }
+}

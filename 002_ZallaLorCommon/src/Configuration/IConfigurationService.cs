@@ -1,0 +1,6 @@
+namespace ZallaLor.Common.Configuration;
+
+public interface IConfigurationService
+{
+    void SaveSettings();
+}

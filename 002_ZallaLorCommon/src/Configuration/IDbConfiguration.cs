@@ -1,0 +1,6 @@
+namespace ZallaLor.Common.Configuration;
+
+public interface IDbConfiguration
+{
+    string DbConnectionString {  get; }
+}

@@ -1,0 +1,9 @@
+namespace ZallaLor.Common.DataTypes;
+
+public enum AlarmTypes
+{
+    Alarm,
+    Warning,
+    Info,
+    System
+}

@@ -1,0 +1,6 @@
+namespace ZallaLor.Common.DataTypes;
+
+public interface INamed
+{
+    string Name { get; }
+}

@@ -1,0 +1,12 @@
+using CommunityToolkit.Mvvm.Messaging;
+using System.Windows;
+
+namespace ZallaLor.Common.Navigation;
+
+public class NavigationTarget
+{
+
+    public NavigationTarget()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZallaLor.Common.Presentation;
+
+public enum Direction
+{
+    Left,
+    Up,
+    Right,
+    Down
+}

@@ -1,0 +1,6 @@
+namespace ZallaLor.Common.Services;
+
+public interface ISequenceService
+{   
+    void ResetSequenceErrors();
+}

@@ -1,0 +1,7 @@
+namespace ZallaLor.Common.Services;
+
+public interface ITrendService
+{
+    void Initialize();
+    ITrendCollector ControllerTrends { get; } 
+}
