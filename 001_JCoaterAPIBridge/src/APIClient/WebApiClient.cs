@@ -9,16 +9,16 @@ namespace JCoaterAPIBridge.APIClient
 {
     public class WebAPIClient
     {
-        private const string ApiEndPoint = "http://192.168.100.201:7070/Jcoater/GetJcoaterProgram?order={0}&operation={1}";
+        private const string ApiEndPoint = "/Jcoater/GetJcoaterProgram?order={0}&operation={1}";
         private const string User = "Jcoater";
         private const string Password = "<password>";
 
         private readonly HttpClient _webClient;
 
-        public WebAPIClient()
+        public WebAPIClient(string apiAddress)
         {
             string postData = "Jcoater:<password>";
-            _webClient = new HttpClient();
+            _webClient = new HttpClient { BaseAddress = new Uri(apiAddress) };
             // The Basic scheme expects base64 of "user:password". ASCII encoding turns any
             // non-ASCII credential character into '?'.
             string base64EncodedPostData = Convert.ToBase64String(Encoding.ASCII.GetBytes(postData));

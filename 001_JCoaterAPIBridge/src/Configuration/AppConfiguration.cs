@@ -11,9 +11,13 @@ namespace JCoaterAPIBridge.Configuration
         [XmlElement("PLC")]
         public PlcConfig PLC { get; set; }
 
+        [XmlElement("API")]
+        public ApiConfig API { get; set; }
+
         public AppConfigFile()
         {
             PLC = new PlcConfig();
+            API = new ApiConfig();
         }
     }
 
@@ -25,6 +29,14 @@ namespace JCoaterAPIBridge.Configuration
         public string IP { get; set; } = "192.168.1.31";
         public short Rack { get; set; } = 0;
         public short Slot { get; set; } = 1;
+    }
+
+    /// <summary>
+    /// Address of the recipe web service; the path and query are WebAPIClient's.
+    /// </summary>
+    public class ApiConfig
+    {
+        public string Address { get; set; } = "http://192.168.100.201:7070";
     }
 
     public class ConfigurationService : ConfigurationServiceBase<AppConfigFile>, IPlcConfiguration
@@ -43,5 +55,7 @@ namespace JCoaterAPIBridge.Configuration
         string IPlcConfiguration.IP => this.ConfigurationFile.PLC.IP;
         short IPlcConfiguration.Rack => this.ConfigurationFile.PLC.Rack;
         short IPlcConfiguration.Slot => this.ConfigurationFile.PLC.Slot;
+
+        public string ApiAddress => this.ConfigurationFile.API.Address;
     }
 }

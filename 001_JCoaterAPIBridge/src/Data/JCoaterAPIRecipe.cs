@@ -77,7 +77,7 @@ namespace JCoaterAPIBridge.Data
         /// Size of the buffer built by ToByteArray; it must match the total of all the bytes
         /// appended there.
         /// </summary>
-        public int ByteSize => 532;
+        public int ByteSize => 554;
 
         /// <summary>
         /// Field order, widths and padding bytes form the layout the controller reads, so moving,
@@ -155,9 +155,6 @@ namespace JCoaterAPIBridge.Data
 
             sArray.Append(new byte[] { 20, (byte)(MaterialWeight.Length) });
             sArray.Append(S7.Net.Types.String.ToByteArray(MaterialWeight, 20));
-
-            sArray.Append(new byte[] { 250, (byte)(Note.Length) });
-            sArray.Append(S7.Net.Types.String.ToByteArray(Note, 250));
 
             sArray.Append(new byte[] { 250, (byte)(Note.Length) });
             sArray.Append(S7.Net.Types.String.ToByteArray(Note, 250));

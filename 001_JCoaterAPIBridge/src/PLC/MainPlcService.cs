@@ -21,6 +21,8 @@ namespace JCoaterAPIBridge.PLC
         #region Input tag fields
 
         private PlcUIntTag2 _resultCodeTag;
+        private PlcClassTag<JCoaterAPIRecipe> _recipeTag;
+        private PlcClassTag<JCoaterAPIBridge.PLC.Tags.JCoaterOutput> _requestTag;
 
         #endregion
 

@@ -31,6 +31,8 @@ namespace JCoaterAPIBridge.Programs
         private readonly WebAPIClient _webApiService;
         private readonly Logger _logger;
 
+        private JCoaterAPIRecipe _recipe;
+
         private JCoaterAPIRecipe Recipe
         {
             get
@@ -71,7 +73,7 @@ namespace JCoaterAPIBridge.Programs
             // Until the first request arrives, the reported code is EmptyResponse.
             _resultCode = (ushort)BridgeResultCodes.EmptyResponse;
             _configurationService = new ConfigurationService();
-            _webApiService = new WebAPIClient();
+            _webApiService = new WebAPIClient(_configurationService.ApiAddress);
             _plcService = new MainPlcService(_configurationService);
             _logger = new Logger();
 

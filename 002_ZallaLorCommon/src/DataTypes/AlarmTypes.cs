@@ -5,5 +5,6 @@ public enum AlarmTypes
     Alarm,
     Warning,
     Info,
-    System
+    System,
+    Fault
 }

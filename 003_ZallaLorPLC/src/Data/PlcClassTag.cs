@@ -1,4 +1,3 @@
-using ZallaLor.Common.Extensions;
 using ZallaLor.PLC.Data;
 using ZallaLor.PLC.Serialization;
 

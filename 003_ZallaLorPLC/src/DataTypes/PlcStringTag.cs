@@ -35,11 +35,11 @@ namespace ZallaLor.PLC.DataTypes {
         }
 
         /// <summary>
-        /// Skips the two header bytes and cuts at the first NUL; with no NUL the result is empty.
+        /// Skips the two header bytes and cuts at the first NUL; with no NUL the whole text stays.
         /// </summary>
         public static string FromBytesSpan(Span<byte> bytes) {
             var decodedString = System.Text.Encoding.ASCII.GetString(bytes.Slice(2));
-            return decodedString.Substring(0, Math.Max(0, decodedString.IndexOf('\0')));
+            return decodedString.Split('\0')[0];
         }
     }
 }

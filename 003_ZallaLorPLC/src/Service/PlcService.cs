@@ -146,7 +146,7 @@ namespace ZallaLor.PLC.Service
         /// Writes the whole tag, then reads it back after 10 ms and retries until the bytes match,
         /// at most 20 attempts. With checkResult false, one write is done and nothing is read back.
         /// </summary>
-        public void WriteTag(PlcTag2 tag, bool checkResult)
+        public void WriteTag(PlcTag2 tag, bool checkResult = false)
         {
             int counter = 0;
             Monitor.Enter(_lock);

@@ -76,14 +76,14 @@ public class AnalogInputFactory : DeviceFactory
     /// </summary>
     public AnalogInput BuildAtOffset(PlcDataStore ainsDataBlock, int ainsDataBlockOffset, PlcDataStore remDataBlock, int remDataBlockOffset)
     {
-        ThrowIfNull(Name);
-        ThrowIfNull(Id, Name);
-        ThrowIfNull(Description, Name);
-        ThrowIfNull(AnalogInputType, Name);
-        ThrowIfNull(Unit, Name);
-        ThrowIfNull(Quantity, Name);
-        ThrowIfNull(Min, Name);
-        ThrowIfNull(Max, Name);
+        ThrowIfNull(Name, nameof(Name), string.Empty);
+        ThrowIfNull(Id, nameof(Id), Name);
+        ThrowIfNull(Description, nameof(Description), Name);
+        ThrowIfNull(AnalogInputType, nameof(AnalogInputType), Name);
+        ThrowIfNull(Unit, nameof(Unit), Name);
+        ThrowIfNull(Quantity, nameof(Quantity), Name);
+        ThrowIfNull(Min, nameof(Min), Name);
+        ThrowIfNull(Max, nameof(Max), Name);
 
         // GetValueOrDefault is reached only after the null checks above passed.
         return new(Name, Id.GetValueOrDefault(), Description, AnalogInputType.GetValueOrDefault(), Unit, Quantity, Min.GetValueOrDefault(), Max.GetValueOrDefault(), ainsDataBlock, ainsDataBlockOffset, remDataBlock, remDataBlockOffset);

@@ -50,5 +50,13 @@ namespace ZallaLor.PLC.Devices.Error
         {
             return Tag.Value;
         }
+
+        public override void UpdateDevice()
+        {
+        }
+
+        public override void CheckErrors()
+        {
+        }
     }
 }

@@ -55,8 +55,8 @@ public class Valve : INamed, INotifyPropertyChanged, IVisualisationAdapter
 
         // All three alarms are registered with the same Id, the valve's own; only their names tell
         // them apart.
-        FaultOpen = new SimpleAlarm(Name + ".FaultOpen", Id, $"Alarm - " + FullName + " - chyba koncový spínač otevřeno", AlarmTypes.fast, Status.ErrorLSO);
-        FaultClose = new SimpleAlarm(Name + ".FaultClose", Id, $"Alarm - " + FullName + " - chyba koncový spínač zavřeno", AlarmTypes.fast, Status.ErrorLSC);
-        FaultPosition = new SimpleAlarm(Name + ".FaultPosition", Id, $"Alarm - " + FullName + " - měřená pozice neodpovídá požadované", AlarmTypes.fast, Status.ErrorPosition);
+        FaultOpen = new SimpleAlarm(Name + ".FaultOpen", Id, $"Alarm - " + FullName + " - chyba koncový spínač otevřeno", AlarmTypes.Fault, Status.ErrorLSO);
+        FaultClose = new SimpleAlarm(Name + ".FaultClose", Id, $"Alarm - " + FullName + " - chyba koncový spínač zavřeno", AlarmTypes.Fault, Status.ErrorLSC);
+        FaultPosition = new SimpleAlarm(Name + ".FaultPosition", Id, $"Alarm - " + FullName + " - měřená pozice neodpovídá požadované", AlarmTypes.Fault, Status.ErrorPosition);
     }
 }

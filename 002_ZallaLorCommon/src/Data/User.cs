@@ -1,0 +1,5 @@
+namespace ZallaLor.Common.Data;
+
+public class User
+{
+}

@@ -1,0 +1,8 @@
+namespace ZallaLor.GuiTools;
+
+/// <summary>
+/// The mode a detail form is in.
+/// </summary>
+public enum MasterDetailViewMode
+{
+}
