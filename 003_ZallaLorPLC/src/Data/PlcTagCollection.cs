@@ -30,7 +30,7 @@ namespace ZallaLor.PLC.Data {
             if (string.IsNullOrEmpty(name)) {
                 throw new ArgumentException("Tag name is empty.");
             }
-            if (Data.Get(name) != null) {
+            if (Data.Get(finalName) != null) {
                 throw new ArgumentException("Tag with name " + finalName + " allready exists.");
             }
             // Bit tags need a bit number, so they must go through the overload that takes one.
@@ -59,7 +59,7 @@ namespace ZallaLor.PLC.Data {
             if (string.IsNullOrEmpty(name)) {
                 throw new ArgumentException("Tag name is empty.");
             }
-            if (Data.Get(name) != null) {
+            if (Data.Get(finalName) != null) {
                 throw new ArgumentException("Tag with name " + finalName + " allready exists.");
             }
 

@@ -151,7 +151,7 @@ namespace ZallaLor.PLC.Service
             int counter = 0;
             Monitor.Enter(_lock);
             byte[] data = tag.ToByteArray();
-            byte[] check;
+            byte[] check = data;
             do
             {
                 counter++;
@@ -168,9 +168,7 @@ namespace ZallaLor.PLC.Service
             }
             while (!ByteArrayCompare(data, check) && counter < 20);
 
-            // If the twentieth attempt matches, counter is still 20, so a late success also shows
-            // the error box.
-            if (counter >= 20)
+            if (!ByteArrayCompare(data, check))
             {
                 MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
             }
@@ -185,6 +183,7 @@ namespace ZallaLor.PLC.Service
         public void WriteBitTagValue(PlcBitTag tag, bool value)
         {
             int counter = 0;
+            bool written = false;
             Monitor.Enter(_lock);
             do
             {
@@ -205,14 +204,13 @@ namespace ZallaLor.PLC.Service
                 if (result.HasValue && value == result)
                 {
                     tag.UpdateValue(result.Value);
+                    written = true;
                     break;
                 }
             }
             while (counter < 20);
 
-            // The loop ends at 20 both after a failure and after success on the last attempt, so
-            // this message cannot tell the two apart.
-            if (counter >= 20)
+            if (!written)
             {
                 MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
             }
@@ -245,7 +243,7 @@ namespace ZallaLor.PLC.Service
             }
             while (!ByteArrayCompare(data, check) && counter < 20);
 
-            if (counter >= 20)
+            if (!ByteArrayCompare(data, check))
             {
                 MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
             }

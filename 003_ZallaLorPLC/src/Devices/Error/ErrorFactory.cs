@@ -8,7 +8,7 @@ namespace ZallaLor.PLC.Devices.Error
     /// </summary>
     public class ErrorFactory : DeviceFactory
     {
-        public override string Device { get => "Motor"; }
+        public override string Device { get => "Error"; }
 
         protected string Name { get; set; }
         protected int? Id { get; set; }
