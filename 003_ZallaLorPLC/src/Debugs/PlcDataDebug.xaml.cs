@@ -22,6 +22,16 @@ public partial class PlcDataDebug : Window
         InitializeComponent();
         DataContext = this;
         _plcService = Ioc.Default.GetRequiredService<IPlcService>();
+        _plcService.DataUpdated += OnDataUpdated;
+    }
+
+    /// <summary>
+    /// Shows when the service last read the PLC and how many tag changes have been announced.
+    /// </summary>
+    private void OnDataUpdated(object? sender, EventArgs e)
+    {
+        updateTimeLabel.Content = DateTime.Now.ToString();
+        notifyCountLabel.Content = PlcTag.NotifyCounter;
     }
 
     /// <summary>
