@@ -118,9 +118,26 @@ public class DeviceModelTests
         _valves.UpdateObjectsFromBytes(valves);
         Assert.Equal(1, yChanges);
 
+        // The struct writes back the image it read, bits sharing a byte included.
+        valves[44] = 0x12;                                           // V2 FeedbackLSO and ErrorLSO
+        _valves.UpdateObjectsFromBytes(valves);
+        Assert.Equal(valves[44..60], _valve2.Status.ToByteArray());
+
         valves[44] = 0;
         _valves.UpdateObjectsFromBytes(valves);
         Assert.False(_valve2.FaultOpen.Definition.IsActive);
         Assert.Equal(1, yChanges);
+    }
+
+    [Fact]
+    public void ControllerIsInAutoModeUntilItsManualBitIsSet()
+    {
+        byte[] controllers = new byte[_controllers.CurrentSize];
+        _controllers.UpdateObjectsFromBytes(controllers);
+        Assert.True(_controller.IsInAutoMode);
+
+        controllers[_controller.Static.Man.Offset] = 1;              // C1 Man.On, bit 0
+        _controllers.UpdateObjectsFromBytes(controllers);
+        Assert.False(_controller.IsInAutoMode);
     }
 }

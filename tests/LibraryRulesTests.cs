@@ -114,4 +114,16 @@ public class LibraryRulesTests
         Assert.Throws<InvalidOperationException>(() => array.Append(4));
         Assert.Equal(new byte[] { 1, 2, 3 }, array.GetArray());
     }
+
+    [Fact]
+    public void StringTagReadsAndWritesTheHeaderedLayout()
+    {
+        var tag = new PlcStringTag("S", new PlcDataStore("DB", null!, DataType.DataBlock, 1), 0, 0, 6);
+        byte[] image = { 6, 3, (byte)'L', (byte)'a', (byte)'k', 0, 0, 0 };
+
+        tag.UpdateFromBytes(image);
+
+        Assert.Equal("Lak", tag.Value);
+        Assert.Equal(image, tag.ToByteArray());
+    }
 }

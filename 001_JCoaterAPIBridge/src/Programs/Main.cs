@@ -125,13 +125,15 @@ namespace JCoaterAPIBridge.Programs
         /// <summary>
         /// The order matters: the recipe is loaded first, then recipe and code are written, and the
         /// request bit is cleared last, so the controller sees its flag drop only after the result
-        /// is in place.
+        /// is in place. When the write fails, the bit stays set.
         /// </summary>
         public async void StartRecipeExchange(string orderNo, string operationNo)
         {
             await LoadRecipeAsync(orderNo, operationNo);
-            SendResultToPlc();
-            ResetRequestBit();
+            if (SendResultToPlc())
+            {
+                ResetRequestBit();
+            }
         }
 
         public async Task LoadRecipeAsync(string orderNo, string operationNo)
@@ -188,9 +190,9 @@ namespace JCoaterAPIBridge.Programs
 
         /// <summary>
         /// Also called from the manual send button, so it writes whatever recipe and code were
-        /// loaded last.
+        /// loaded last. Returns false when the write failed.
         /// </summary>
-        public void SendResultToPlc()
+        public bool SendResultToPlc()
         {
             try
             {
@@ -201,11 +203,13 @@ namespace JCoaterAPIBridge.Programs
             {
                 _logger.Log("\t" + ex.Message);
                 Message = ex.Message;
+                return false;
             }
 
             string msg = "Výsledek odeslán do řídícího systému.";
             _logger.Log("\t" + msg);
             Message = msg;
+            return true;
         }
 
         public void ResetRequestBit()

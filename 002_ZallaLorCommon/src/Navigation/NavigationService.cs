@@ -13,26 +13,19 @@ namespace ZallaLor.Common.Navigation;
 /// </summary>
 public class NavigationService : INavigationService
 {
-    private Dictionary<string, Window> _targets;
+    private Dictionary<(Type, object?), Window> _targets;
 
     public NavigationService()
     {
-        _targets = new Dictionary<string, Window>();
+        _targets = new Dictionary<(Type, object?), Window>();
     }
 
 
     public void NavigateToWindow(Type targetType, object? context)
     {
-        int i = 0;
-        if (context != null)
-        {
-            // The context's hash code forms the key, so contexts whose hashes collide share one
-            // window.
-            i = context.GetHashCode();
-        }
-        // Example: type Foo.Bar with context hash 42 gives "Foo.Bar_context_42"; a null context
-        // gives "..._context_0".
-        string key = targetType.FullName + "_context_" + i;
+        // The window type and the context itself form the key, so only an equal context (or null
+        // for null) shares the window.
+        var key = (targetType, context);
         if (_targets.TryGetValue(key, out Window? window))
         {
             window.Activate();
@@ -55,14 +48,8 @@ public class NavigationService : INavigationService
     /// </summary>
     public void RemoveTarget(Type targetWindow,  object? context)
     {
-        int i = 0;
-        if(context != null)
-        {
-            i = context.GetHashCode();
-        }         
-
         // Built the same way as in NavigateToWindow so both find the same entry.
-        string key = targetWindow.FullName + "_context_" + i;
+        var key = (targetWindow, context);
         if (_targets.TryGetValue(key, out Window? navigationTarget))
         {
             _targets.Remove(key);

@@ -36,12 +36,12 @@ namespace ZallaLor.PLC.DataTypes {
         }
 
         /// <summary>
-        /// Sets bit 0 only, regardless of BitNumber; bit writes go through WriteBitTagValue
-        /// instead.
+        /// Sets bit BitNumber only, so a struct can combine the bits sharing a byte; bit writes go
+        /// through WriteBitTagValue instead.
         /// </summary>
         public override byte[] ToByteArray(bool value) {
             if (value)
-                return new byte[] { 1 };
+                return new byte[] { (byte)(1 << BitNumber) };
             else
                 return new byte[1];
         }

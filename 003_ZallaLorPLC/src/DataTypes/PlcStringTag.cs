@@ -20,18 +20,23 @@ namespace ZallaLor.PLC.DataTypes {
         public override int Size { get => _length + 2; }
 
         /// <summary>
-        /// The value is encoded to the fixed capacity given at construction.
+        /// The two header bytes (capacity, then current length) and the value encoded to the fixed
+        /// capacity given at construction.
         /// </summary>
         public override byte[] ToByteArray(string value) {
-            return S7.Net.Types.String.ToByteArray(value, _length);
+            byte[] data = new byte[Size];
+            data[0] = (byte)_length;
+            data[1] = (byte)Math.Min(value?.Length ?? 0, _length);
+            S7.Net.Types.String.ToByteArray(value, _length).CopyTo(data, 2);
+            return data;
         }
 
         public override byte[] ToByteArray() {
-            return S7.Net.Types.String.ToByteArray(_value, _length);
+            return ToByteArray(_value);
         }
 
         public override void UpdateFromBytes(Span<byte> bytes) {
-            UpdateValue(System.Text.Encoding.ASCII.GetString(bytes));
+            UpdateValue(FromBytesSpan(bytes));
         }
 
         /// <summary>

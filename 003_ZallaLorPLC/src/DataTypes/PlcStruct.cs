@@ -17,10 +17,14 @@ namespace ZallaLor.PLC.DataTypes {
 
         public override byte[] ToByteArray() {
 
-            // Gaps between members stay zero.
+            // Gaps between members stay zero; members are ORed in, so bit members sharing a byte
+            // keep each other's bits.
             byte[] data = new byte[Size];
             foreach (var tag in Tags) {
-                Array.Copy(tag.ToByteArray(), 0, data, tag.Offset, tag.Size);
+                byte[] bytes = tag.ToByteArray();
+                for (int i = 0; i < tag.Size; i++) {
+                    data[tag.Offset + i] |= bytes[i];
+                }
             }
             return data;
         }

@@ -81,9 +81,14 @@ namespace ZallaLor.PLC.Service
 
             IsEnabled = true;
 
+            // A new token source is created on each start and its token handed to this run's
+            // loop, so Disable cancels the current run and a later run's source is not seen here.
+            _cancellationTokenSource = new CancellationTokenSource();
+            CancellationToken token = _cancellationTokenSource.Token;
+
             // The handler is async void, so this task completes at its first await, not when the
             // loop ends.
-            _plcConnectionHandler = Task.Factory.StartNew(ConnectionHandler);
+            _plcConnectionHandler = Task.Factory.StartNew(() => ConnectionHandler(token));
         }
 
         /// <summary>
@@ -150,31 +155,37 @@ namespace ZallaLor.PLC.Service
         {
             int counter = 0;
             Monitor.Enter(_lock);
-            byte[] data = tag.ToByteArray();
-            byte[] check = data;
-            do
+            try
             {
-                counter++;
-
-                Client.WriteBytes(tag.Source, tag.DBNumber, tag.StartByte, data);
-
-                if (!checkResult)
+                byte[] data = tag.ToByteArray();
+                byte[] check = data;
+                do
                 {
-                    break;
+                    counter++;
+
+                    Client.WriteBytes(tag.Source, tag.DBNumber, tag.StartByte, data);
+
+                    if (!checkResult)
+                    {
+                        break;
+                    }
+
+                    Thread.Sleep(10);
+                    check = Client.ReadBytes(tag.Source, tag.DBNumber, tag.StartByte, tag.Length);
+                }
+                while (!ByteArrayCompare(data, check) && counter < 20);
+
+                if (!ByteArrayCompare(data, check))
+                {
+                    MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
                 }
 
-                Thread.Sleep(10);
-                check = Client.ReadBytes(tag.Source, tag.DBNumber, tag.StartByte, tag.Length);
+                Debug.WriteLine($"Zapis hodnoty do DB {tag.DBNumber} na {counter}. pokus.");
             }
-            while (!ByteArrayCompare(data, check) && counter < 20);
-
-            if (!ByteArrayCompare(data, check))
+            finally
             {
-                MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
+                Monitor.Exit(_lock);
             }
-
-            Debug.WriteLine($"Zapis hodnoty do DB {tag.DBNumber} na {counter}. pokus.");
-            Monitor.Exit(_lock);
         }
         /// <summary>
         /// Writes one bit, reads it back after 1 ms, and updates the local tag only once the
@@ -185,37 +196,43 @@ namespace ZallaLor.PLC.Service
             int counter = 0;
             bool written = false;
             Monitor.Enter(_lock);
-            do
+            try
             {
-                counter++;
-
-                // The check compares the exact type name, so subclasses of PlcBitTag are also
-                // refused here.
-                if (tag.GetType().Name != nameof(PlcBitTag))
+                do
                 {
-                    throw new InvalidOperationException("Other than bit tags have to be written using WriteTagValue method.");
+                    counter++;
+
+                    // The check compares the exact type name, so subclasses of PlcBitTag are also
+                    // refused here.
+                    if (tag.GetType().Name != nameof(PlcBitTag))
+                    {
+                        throw new InvalidOperationException("Other than bit tags have to be written using WriteTagValue method.");
+                    }
+
+                    Client.WriteBit(tag.Store.StoreType, tag.Store.Number, tag.Address, tag.BitNumber, value);
+
+                    Thread.Sleep(1);
+
+                    var result = (bool?)Client.Read(tag.Store.StoreType, tag.Store.Number, tag.Address, VarType.Bit, 1, (byte)tag.BitNumber);
+                    if (result.HasValue && value == result)
+                    {
+                        tag.UpdateValue(result.Value);
+                        written = true;
+                        break;
+                    }
                 }
+                while (counter < 20);
 
-                Client.WriteBit(tag.Store.StoreType, tag.Store.Number, tag.Address, tag.BitNumber, value);
-
-                Thread.Sleep(1);
-
-                var result = (bool?)Client.Read(tag.Store.StoreType, tag.Store.Number, tag.Address, VarType.Bit, 1, (byte)tag.BitNumber);
-                if (result.HasValue && value == result)
+                if (!written)
                 {
-                    tag.UpdateValue(result.Value);
-                    written = true;
-                    break;
+                    MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
                 }
+                Debug.WriteLine($"Zapis hodnoty {value} do DB {tag.Store.Number}({tag.Store.Number}) na {counter}. pokus.");
             }
-            while (counter < 20);
-
-            if (!written)
+            finally
             {
-                MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
+                Monitor.Exit(_lock);
             }
-            Debug.WriteLine($"Zapis hodnoty {value} do DB {tag.Store.Number}({tag.Store.Number}) na {counter}. pokus.");
-            Monitor.Exit(_lock);
         }
         /// <summary>
         /// Byte-level write with verification for typed tags; the local value is updated only when
@@ -225,48 +242,50 @@ namespace ZallaLor.PLC.Service
         {
             int counter = 0;
             Monitor.Enter(_lock);
-            byte[] data = tag.ToByteArray(value);
-            byte[] check;
-            do
+            try
             {
-                counter++;
-
-                if (tag.GetType().Name == nameof(PlcBitTag))
+                byte[] data = tag.ToByteArray(value);
+                byte[] check;
+                do
                 {
-                    throw new InvalidOperationException("Bit tags have to be written by WriteBitTag method.");
+                    counter++;
+
+                    if (tag.GetType().Name == nameof(PlcBitTag))
+                    {
+                        throw new InvalidOperationException("Bit tags have to be written by WriteBitTag method.");
+                    }
+
+                    Client.WriteBytes(tag.Store.StoreType, tag.Store.Number, tag.Address, data);
+
+                    Thread.Sleep(10);
+                    check = Client.ReadBytes(tag.Store.StoreType, tag.Store.Number, tag.Address, tag.Size);
                 }
+                while (!ByteArrayCompare(data, check) && counter < 20);
 
-                Client.WriteBytes(tag.Store.StoreType, tag.Store.Number, tag.Address, data);
-
-                Thread.Sleep(10);
-                check = Client.ReadBytes(tag.Store.StoreType, tag.Store.Number, tag.Address, tag.Size);
-            }
-            while (!ByteArrayCompare(data, check) && counter < 20);
-
-            if (!ByteArrayCompare(data, check))
-            {
-                MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
-            }
-            else
-            {
+                if (!ByteArrayCompare(data, check))
+                {
+                    MessageBox.Show("Nepodařilo se zapsat příkaz. Chyba spojení.");
+                }
+                else
+                {
 #pragma warning disable CS0618
-                tag.UpdateValue(value);
+                    tag.UpdateValue(value);
 #pragma warning restore CS0618
+                }
+                Debug.WriteLine($"Zapis hodnoty {value} do DB {tag.Store.Number}({tag.Store.Number}) na {counter}. pokus.");
             }
-            Debug.WriteLine($"Zapis hodnoty {value} do DB {tag.Store.Number}({tag.Store.Number}) na {counter}. pokus.");
-            Monitor.Exit(_lock);
+            finally
+            {
+                Monitor.Exit(_lock);
+            }
         }
 
         /// <summary>
         /// Runs until Disable. A failed open switches the state to Closed and waits ReconnectDelay;
         /// errors during polling are logged and polling continues while the client stays connected.
         /// </summary>
-        private async void ConnectionHandler()
+        private async void ConnectionHandler(CancellationToken token)
         {
-            // A new token source is created on each start, so cancelling in Disable only affects
-            // the current run.
-            _cancellationTokenSource = new CancellationTokenSource();
-
             Debug.WriteLine("Starting connection handler.");
 
             if (_client == null)
@@ -282,7 +301,7 @@ namespace ZallaLor.PLC.Service
                     try
                     {
                         State = ConnectionState.Connecting;
-                        await _client.OpenAsync(_cancellationTokenSource.Token);
+                        await _client.OpenAsync(token);
                         State = ConnectionState.Open;
                     }
                     catch (Exception e)
@@ -296,7 +315,7 @@ namespace ZallaLor.PLC.Service
 
                 // Checked after the open attempt so that Disable during an open stops the loop
                 // instead of polling.
-                if (_cancellationTokenSource.Token.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                 {
                     break;
                 }
@@ -309,7 +328,7 @@ namespace ZallaLor.PLC.Service
                         // Fetching is set for each cycle, then back to Open after a successful
                         // update; after an exception the state stays Fetching.
                         State = ConnectionState.Fetching;
-                        UpdateTags(_cancellationTokenSource.Token);
+                        UpdateTags(token);
                         if (DataUpdated != null)
                         {
                             Application.Current?.Dispatcher.Invoke(() =>
@@ -324,14 +343,14 @@ namespace ZallaLor.PLC.Service
                         Debug.WriteLine(e.Message);
                     }
 
-                    if (_cancellationTokenSource.Token.IsCancellationRequested)
+                    if (token.IsCancellationRequested)
                         break;
 
                     // Delay a dalsi kolo cyklu
                     System.Threading.Tasks.Task.Delay(RequestDelay).Wait();
                 }
 
-                if (_cancellationTokenSource.Token.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                 {
                     break;
                 }

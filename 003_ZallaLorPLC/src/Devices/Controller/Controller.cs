@@ -42,7 +42,7 @@ namespace ZallaLor.PLC.Devices.Controller
             };
         }
 
-        public bool IsInAutoMode => Static.Man.On.Value;
+        public bool IsInAutoMode => !Static.Man.On.Value;
         public event PropertyChangedEventHandler? PropertyChanged;
     }
 }
